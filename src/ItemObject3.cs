@@ -1,0 +1,41 @@
+using UnityEngine;
+using System;
+
+public class ItemObject3 : MonoBehaviour, ItemInterface
+{
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    public void UseItem(int level)
+    {
+        int rate = (int)System.Math.Pow(level, 1.3) + 1;
+        rate = rate * 10;
+
+        // 100としても足される
+        ItemMaster.Item3_SubHPRate = 100 + (int)rate;
+
+        string disc = string.Empty;
+        if (Application.systemLanguage == SystemLanguage.English)
+        {
+            disc = "It raises the HP of the Warriars +" + rate;
+        }
+        else
+        {
+            disc = "It raises the HP of the Warriars +" + rate;
+        }
+
+        if (disc == string.Empty || Application.systemLanguage == SystemLanguage.Japanese)
+        {
+            disc = "仲間のHPを" + rate + "%アップする。";
+        }
+        GetComponent<ItemContent>().itemDisc.text = disc;
+
+    }
+}
