@@ -64,7 +64,7 @@ public class Status{
 		{
 			hosei = LEVEL_RATE5000;
 		}
-		else if(level >=10000 && level < 50000)
+		else if(level >=10000 && level < 100000)
 		{
 			hosei = LEVEL_RATE10000;
 		}

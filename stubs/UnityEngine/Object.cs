@@ -204,11 +204,16 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T c = new T();
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type);
             if (c is Transform)
             {
                 // RectTransform takes the place of the plain Transform.
-                ((Transform)(Component)c).TakeOver(transform);
+                ((Transform)c).TakeOver(transform);
                 components[0] = c;
                 c.gameObject = this;
                 return c;
