@@ -35,15 +35,23 @@ namespace UnityEngine
         // A GameObject made outside the scene (a prefab): it never wakes or updates.
         public static GameObject Prefab(Func<GameObject> make)
         {
+            return (GameObject)Asset(make);
+        }
+
+        static Object Asset(Func<Object> make)
+        {
             loading++;
-            GameObject go = make();
+            Object made = make();
             loading--;
-            foreach (GameObject g in Tree(go))
+            if (made is GameObject)
             {
-                g.isAsset = true;
-                objects.Remove(g);
+                foreach (GameObject g in Tree((GameObject)made))
+                {
+                    g.isAsset = true;
+                    objects.Remove(g);
+                }
             }
-            return go;
+            return made;
         }
 
         internal static Object Resource(string path)
@@ -51,8 +59,7 @@ namespace UnityEngine
             Object found;
             if (!resources.TryGetValue(path, out found) && resourceMakers.ContainsKey(path))
             {
-                Func<Object> make = resourceMakers[path];
-                found = make() is GameObject ? Prefab(() => (GameObject)make()) : make();
+                found = Asset(resourceMakers[path]);
                 resources[path] = found;
             }
             return found;
