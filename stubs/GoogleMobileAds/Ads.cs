@@ -1,18 +1,12 @@
-// Stand-in for the mobile ads SDK: an interstitial and a rewarded ad that load at once and print a line when shown.
-// AdFailedToLoadEventArgs is the project's own, in src/GoogleMobileAds/Api.
+// Stand-in for the mobile ads SDK: an interstitial and a rewarded ad that load at once and print a
+// line when shown; the rewarded one reports its reward then. AdFailedToLoadEventArgs is the
+// project's own, in src/GoogleMobileAds/Api.
 using System;
-
-// OnAdFailedToLoad is never raised: the stand-in always loads.
-#pragma warning disable CS0067
 
 namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        private AdRequest()
-        {
-        }
-
         public class Builder
         {
             public AdRequest Build()
@@ -24,79 +18,57 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class InterstitialAd
     {
-        private readonly string m_AdUnitId;
-        private bool m_Loaded;
+        readonly string adUnitId;
+        bool loaded;
 
         public InterstitialAd(string adUnitId)
         {
-            m_AdUnitId = adUnitId;
+            this.adUnitId = adUnitId;
         }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
+#pragma warning disable CS0067 // never raised: the stand-in always loads
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+#pragma warning restore CS0067
 
         public void LoadAd(AdRequest request)
         {
-            m_Loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            loaded = true;
         }
 
         public bool IsLoaded()
         {
-            return m_Loaded;
+            return loaded;
         }
 
-        public void Show()
+        public virtual void Show()
         {
-            if (!m_Loaded)
+            if (loaded)
             {
-                return;
+                loaded = false;
+                Console.WriteLine("[ad stand-in] " + GetType().Name + " shown (" + adUnitId + ")");
             }
-            m_Loaded = false;
-            Console.WriteLine("[ad stand-in] interstitial shown (" + m_AdUnitId + ")");
         }
     }
 
-    public class RewardedAd
+    public class RewardedAd : InterstitialAd
     {
-        private readonly string m_AdUnitId;
-        private bool m_Loaded;
-
-        public RewardedAd(string adUnitId)
+        public RewardedAd(string adUnitId) : base(adUnitId)
         {
-            m_AdUnitId = adUnitId;
         }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<Reward> OnUserEarnedReward;
 
-        public void LoadAd(AdRequest request)
+        public override void Show()
         {
-            m_Loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded()
-        {
-            return m_Loaded;
-        }
-
-        public void Show()
-        {
-            if (!m_Loaded)
+            if (IsLoaded())
             {
-                return;
+                base.Show();
+                OnUserEarnedReward?.Invoke(this, new Reward());
             }
-            m_Loaded = false;
-            Console.WriteLine("[ad stand-in] rewarded ad shown (" + m_AdUnitId + ")");
-            OnUserEarnedReward?.Invoke(this, new Reward { Type = "stand-in reward", Amount = 1 });
         }
     }
 }

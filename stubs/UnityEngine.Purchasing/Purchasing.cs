@@ -89,14 +89,12 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
 
         public string id { get; }
-        public ProductType type { get; }
     }
 
     public class ProductMetadata
@@ -177,7 +175,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIds)
         {
-            m_Products.Add(new ProductDefinition(id, type));
+            m_Products.Add(new ProductDefinition(id));
             return this;
         }
 
@@ -226,33 +224,13 @@ namespace UnityEngine.Purchasing
             // Always unpaid; answered on the next frame, as a real store answers later.
             public void InitiatePurchase(Product product)
             {
-                var answer = new GameObject("Purchase stand-in answer").AddComponent<PurchaseAnswer>();
-                answer.listener = m_Listener;
-                answer.product = product;
+                Engine.Later(() => m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable));
             }
 
             public T GetExtension<T>() where T : IStoreExtension
             {
                 return (T)(IStoreExtension)this;
             }
-        }
-    }
-
-    internal class PurchaseAnswer : MonoBehaviour
-    {
-        public IStoreListener listener;
-        public Product product;
-
-        private void Update()
-        {
-            if (listener == null)
-            {
-                return;
-            }
-            IStoreListener answered = listener;
-            listener = null;
-            answered.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
-            Destroy(gameObject);
         }
     }
 }
