@@ -19,8 +19,6 @@ namespace UnityEngine
         static int loading;
         static string pendingScene;
 
-        public static string sceneName;
-
         // The start registers each scene's builder and each Resources asset's maker.
         public static void AddScene(string name, Action build)
         {
@@ -102,7 +100,6 @@ namespace UnityEngine
                 }
             }
             touching.Clear();
-            sceneName = name;
             List<GameObject> before = Roots();
             loading++;
             scenes[name]();

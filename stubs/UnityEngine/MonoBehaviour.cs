@@ -34,11 +34,6 @@ namespace UnityEngine
             invokes.RemoveAll(t => t.method == methodName);
         }
 
-        public void CancelInvoke()
-        {
-            invokes.Clear();
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Coroutine c = new Coroutine();
@@ -46,11 +41,6 @@ namespace UnityEngine
             coroutines.Add(c);
             c.Step();
             return c;
-        }
-
-        public void StopAllCoroutines()
-        {
-            coroutines.Clear();
         }
 
         internal void RunTimers()

@@ -98,10 +98,6 @@ namespace UnityEngine
         internal bool dontDestroy;
         bool active = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -226,10 +222,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName)
-        {
-            Engine.Send(this, methodName, null);
-        }
     }
 
     public class Component : Object

@@ -130,21 +130,6 @@ namespace UnityEngine
             return found;
         }
 
-        public Transform Find(string path)
-        {
-            return FindChild(path);
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public IEnumerator GetEnumerator()
         {
             return new List<Transform>(children).GetEnumerator();
