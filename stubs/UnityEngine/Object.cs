@@ -221,7 +221,6 @@ namespace UnityEngine
             }
             return c;
         }
-
     }
 
     public class Component : Object
