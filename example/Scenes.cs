@@ -317,7 +317,7 @@ public static class Scenes
             SkillPanel(power.transform, skillBar.transform, i);
         }
         GameObject other = Node("Other", footer.transform);
-        Items(other, hero.gameObject, master);
+        Items(other, hero.gameObject);
         int[] orbAmounts = { 3, 5, 10, 1 };
         for (int i = 0; i < 4; i++)
         {
@@ -477,7 +477,7 @@ public static class Scenes
         return dialog;
     }
 
-    static void Items(GameObject other, GameObject heroPanel, GameMaster master)
+    static void Items(GameObject other, GameObject heroPanel)
     {
         ItemMaster itemMaster = other.AddComponent<ItemMaster>();
         Label(other.transform, "Title", "宝物", "Treasures");

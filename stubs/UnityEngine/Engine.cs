@@ -218,16 +218,21 @@ namespace UnityEngine
                 }
                 foreach (Component c in g.components.ToArray())
                 {
-                    if (c is MonoBehaviour && !((MonoBehaviour)c).awoken)
-                    {
-                        ((MonoBehaviour)c).awoken = true;
-                        Call((MonoBehaviour)c, "Awake", null);
-                    }
+                    Wake(c);
                     if (c is Animator)
                     {
                         ((Animator)c).Play(((Animator)c).defaultState, 0, 0);
                     }
                 }
+            }
+        }
+
+        internal static void Wake(Component c)
+        {
+            if (loading == 0 && !c.gameObject.isAsset && c is MonoBehaviour && !((MonoBehaviour)c).awoken)
+            {
+                ((MonoBehaviour)c).awoken = true;
+                Call((MonoBehaviour)c, "Awake", null);
             }
         }
 

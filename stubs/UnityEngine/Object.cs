@@ -217,7 +217,7 @@ namespace UnityEngine
             Attach(c);
             if (activeInHierarchy)
             {
-                Engine.Activated(this);
+                Engine.Wake(c);
             }
             return c;
         }
