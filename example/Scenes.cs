@@ -339,7 +339,7 @@ public static class Scenes
             GameObject button = Button(footer.transform, footerContents.contentList[i].name + "Button", () => footerContents.OpenContent(index), footerNames[i * 2], footerNames[i * 2 + 1]);
             FooterButton footerButton = button.AddComponent<FooterButton>();
             footerButton.indexNum = i;
-            footerButton.newImage = Node("New", button.transform);
+            footerButton.newImage = Label(button.transform, "New", "NEW").gameObject;
         }
         Button(footer.transform, "CloseButton", footerContents.CloseFooterContents, "閉じる", "Close");
     }
@@ -429,9 +429,9 @@ public static class Scenes
         Label(Node("UnitSubBG", friend.transform).transform, "IntervalText");
         friend.createBar = Node("CreateBar", friend.transform);
         friend.createBar.AddComponent<RectTransform>();
-        friend.infoClosePanel = Node("Closed", friend.transform);
-        friend.newImage = Node("New", friend.transform);
-        friend.YasumiPanel = Node("Yasumi", friend.transform);
+        friend.infoClosePanel = Label(friend.transform, "Closed", "未開放", "Locked").gameObject;
+        friend.newImage = Label(friend.transform, "New", "NEW").gameObject;
+        friend.YasumiPanel = Label(friend.transform, "Yasumi", "休み中", "Resting").gameObject;
         Button(friend.transform, "YasumiButton", friend.ChangeYasumi, "休む", "Rest");
         Status status = new Status { unitIndex = index, unitName = unitName, englishName = englishName, cost_string = cost + "", createInterval = interval };
         friend.subUnitObject = Engine.Prefab(() => Unit("SubUnit" + index, "SubUnit", status));
@@ -454,7 +454,7 @@ public static class Scenes
         button.AddComponent<Button>().onClick.AddListener(skillButton.PressSkillButton);
         skillButton.skillIndex = index;
         skillButton.noneGetImage = Node("Lock", button.transform);
-        skillButton.newImage = Hidden(Node("New", button.transform));
+        skillButton.newImage = Hidden(Label(button.transform, "New", "NEW").gameObject);
         skillButton.timeText = Label(button.transform, "Time");
 
         ContentSkill skill = Node("Skill" + index, parent).AddComponent<ContentSkill>();
