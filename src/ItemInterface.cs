@@ -1,4 +1,4 @@
-// アイテムの効果を適用する (ItemObject3～9, 21～29)
+// アイテムの効果を適用する (ItemObject0～29)
 public interface ItemInterface
 {
     void UseItem(int level);
