@@ -259,8 +259,9 @@ public static class Scenes
         // The main world: the boss falls on the floor at the right, heroes come from the left.
         GameObject main = new GameObject("MainWorld");
         master.mainDisplay = main;
-        Node("Floor", main.transform).tag = "Floor";
-        Box(main.transform.FindChild("Floor").gameObject, 40, 1);
+        GameObject floor = Node("Floor", main.transform);
+        floor.tag = "Floor";
+        Box(floor, 40, 1);
         master.bossCreatePoint = Node("BossPoint", main.transform, 2, 5).transform;
         Transform createPoint = Node("CreatePoint", main.transform, -2, 1).transform;
         master.effectCanvasObject = Node("EffectCanvas", main.transform).transform;
