@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider;
+        readonly Collider2D collider;
 
         public Collision2D(Collider2D other)
         {
@@ -112,10 +112,6 @@ namespace UnityEngine
         public void Play()
         {
             PlayOneShot(clip);
-        }
-
-        public void Stop()
-        {
         }
 
         public void PlayOneShot(AudioClip sound)
