@@ -17,7 +17,7 @@ public class ItemObject6 : MonoBehaviour, ItemInterface
     {
         int rate = (int)((Math.Log(level, 1.1f) + 5) * 100);
 
-        ItemMaster.Item6_SubEnemyPowerDown = (int)rate;
+        ItemMaster.Item6_SubEnemyPowerDown = 100 - rate / 100;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

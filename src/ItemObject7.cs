@@ -17,7 +17,7 @@ public class ItemObject7 : MonoBehaviour, ItemInterface
     {
         int rate = (int)((Math.Log(level, 1.1f) + 5) * 100);
 
-        ItemMaster.Item7_MainEnemyPowerDown = (int)rate;
+        ItemMaster.Item7_MainEnemyPowerDown = 100 - rate / 100;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

@@ -17,7 +17,7 @@ public class ItemObject8 : MonoBehaviour, ItemInterface
     {
         int rate = (int)((Math.Log(level, 1.1f) + 5) * 100);
 
-        ItemMaster.Item8_SubEnemyHPDown = (int)rate;
+        ItemMaster.Item8_SubEnemyHPDown = 100 - rate / 100;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

@@ -17,7 +17,7 @@ public class ItemObject9 : MonoBehaviour, ItemInterface
     {
         int rate = (int)((Math.Log(level, 1.1f) + 5) * 100);
 
-        ItemMaster.Item9_MainEnemyHPDown = (int)rate;
+        ItemMaster.Item9_MainEnemyHPDown = 100 - rate / 100;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

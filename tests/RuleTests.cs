@@ -96,6 +96,18 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void ItemsLowerTheEnemies()
+    {
+        Start("Game");
+        (BigInteger atk, BigInteger hp) = (Find("SubWorld/Enemy0").GetComponent<SubEnemy>().status.atk, Boss.status.hp);
+        Save.itemSaveDataList[6] = new ItemSaveData { level = 1 };
+        Save.itemSaveDataList[9] = new ItemSaveData { level = 1 };
+        Start("Game");
+        Assert.Equal(("3", "2"), (atk.ToString(), Find("SubWorld/Enemy0").GetComponent<SubEnemy>().status.atk.ToString()));
+        Assert.Equal(hp * 95 / 100, Boss.status.hp);
+    }
+
+    [Fact]
     public void SubEnemyPaysHealsAndComesBack()
     {
         Save.nowEnemyStatus = 1000;
