@@ -100,16 +100,22 @@ public static class Program
     // "path: text" for each active Text under PATH, or in the whole scene.
     public static string Show(string path)
     {
-        string shown = string.Empty;
-        if (path.Length == 0)
+        if (path.Length > 0)
         {
-            foreach (GameObject root in Engine.Roots())
-            {
-                shown += Show(root.name);
-            }
-            return shown;
+            return Show(Find(path), path);
         }
-        GameObject target = Find(path);
+        string shown = string.Empty;
+        foreach (GameObject root in Engine.Roots())
+        {
+            shown += Show(root, root.name);
+        }
+        return shown;
+    }
+
+    // Each child itself, so that children of one name each print their own text.
+    static string Show(GameObject target, string path)
+    {
+        string shown = string.Empty;
         if (target == null || !target.activeInHierarchy)
         {
             return shown;
@@ -121,7 +127,7 @@ public static class Program
         }
         foreach (Transform child in target.transform)
         {
-            shown += Show(path + "/" + child.gameObject.name);
+            shown += Show(child.gameObject, path + "/" + child.gameObject.name);
         }
         return shown;
     }
