@@ -305,14 +305,12 @@ public class ContentUnit : MonoBehaviour {
 
         int level = status.level;
 
-        while (cost < SavableSingleton<SaveData>.Instance.gold)
+        while (cost + status.cost <= SavableSingleton<SaveData>.Instance.gold)
         {
             cost += status.cost;
             status.MainUnitLevelUp(level + 1);//ここでは所持金額は引かず。レベル上がったことだけに使用
             level++;
         }
-
-        cost -= status.cost;
 
         Header.AddGold(-cost);
 
@@ -327,13 +325,11 @@ public class ContentUnit : MonoBehaviour {
         int surloop = level % amount;
         int lastloop =  amount - surloop;
 
-        for (int max = (level + lastloop); level < max && cost < SavableSingleton<SaveData>.Instance.gold; level++)
+        for (int max = (level + lastloop); level < max && cost + status.cost <= SavableSingleton<SaveData>.Instance.gold; level++)
         {
             cost += status.cost;
             status.MainUnitLevelUp(level + 1);//ここでは所持金額は引かず。レベル上がったことだけに使用
         }
-
-        cost -= status.cost;
 
         Header.AddGold(-cost);
 

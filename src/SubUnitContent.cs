@@ -246,13 +246,12 @@ public class SubUnitContent : ContentUnit {
     {
         BigInteger amountCost = new BigInteger();
         int i = status.level;
-        while (amountCost < SavableSingleton<SaveData>.Instance.gold)
+        while (amountCost + status.cost <= SavableSingleton<SaveData>.Instance.gold)
         {
             amountCost += status.cost;
             status.SubUnitLevelUp(unitIndex, i + 1);
             i = i + 1;
         }
-        amountCost -= status.cost;
         Header.AddGold(-amountCost);
         return i;
     }
@@ -263,13 +262,12 @@ public class SubUnitContent : ContentUnit {
         int mod = i % amount;
         int rLimit = amount - mod;
         int limit = i + rLimit;
-        while (i < limit && amountCost < SavableSingleton<SaveData>.Instance.gold)
+        while (i < limit && amountCost + status.cost <= SavableSingleton<SaveData>.Instance.gold)
         {
             amountCost += status.cost;
             status.SubUnitLevelUp(unitIndex, i + 1);
             i = i + 1;
         }
-        amountCost -= status.cost;
         Header.AddGold(-amountCost);
         return i;
     }

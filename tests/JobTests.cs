@@ -110,6 +110,11 @@ public class JobTests : GameTest
         Tap(Y + "LeftButton");
         Assert.Equal("Lv.20", Text(Y + "Level"));
         Assert.Equal(20, Save.heroLevel);
+        Assert.Equal(1000000 - 357 - 2518, Save.gold);
+        Save.gold = 458 + 100;
+        Wait(0.1);
+        Tap(Y + "LeftButton");
+        Assert.Equal((21, (BigInteger)100), (Save.heroLevel, Save.gold));
         Save.gold = 0;
         Wait(0.1);
         Assert.False(Can(Y + "LevelUpButton") || Can(Y + "LeftButton"));

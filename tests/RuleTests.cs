@@ -52,6 +52,11 @@ public class RuleTests : GameTest
             Tap(panel + "LeftButton");
             Assert.Equal(20, panel == Y ? Save.heroLevel : Save.subUnitStatusList[0].level);
             Assert.True(Save.gold < new BigInteger("1000000000000"));
+            Wait(0.1);
+            Save.gold = new BigInteger(Text(panel + "Cost")) + 1;
+            Wait(0.1);
+            Tap(panel + "LeftButton");
+            Assert.Equal((21, (BigInteger)1), (panel == Y ? Save.heroLevel : Save.subUnitStatusList[0].level, Save.gold));
         }
         Save.heroLevel = 1000;
         Save.gold = new BigInteger("1" + new string('0', 40));
