@@ -180,7 +180,7 @@ public class ContentUnit : MonoBehaviour {
 
                 GameObject hero1 = null;
 
-                if (rate0 < 10000 && rate0 > rate1)
+                if (rate0 < 10000 && rate0 >= rate1)
                 {
                     hero1 = GameMaster.heroPool.GetInstance();
                     if (hero1 != null)
@@ -190,7 +190,7 @@ public class ContentUnit : MonoBehaviour {
                         hero1.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
-                else if (rate0 <= rate1 && rate0 > rate2)
+                else if (rate0 <= rate1 && rate0 >= rate2)
                 {
                     hero1 = GameMaster.superHeroPool1.GetInstance();
                     if (hero1 != null)
@@ -200,7 +200,7 @@ public class ContentUnit : MonoBehaviour {
                         hero1.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
-                else if (rate0 <= rate2 && rate0 > rate3)
+                else if (rate0 <= rate2 && rate0 >= rate3)
                 {
                     hero1 = GameMaster.superHeroPool2.GetInstance();
                     if (hero1 != null)
@@ -234,7 +234,14 @@ public class ContentUnit : MonoBehaviour {
                     }
                 }
 
-                hero1.GetComponent<Character>().isAlive = true;
+                if (hero1 != null)
+                {
+                    hero1.GetComponent<Character>().isAlive = true;
+                }
+                else
+                {
+                    Header.heroCount--;
+                }
                 return hero1;
             }
             else
