@@ -24,7 +24,7 @@ public class ContentAbility : MonoBehaviour
     void Awake()
     {
         AbilityInit();
-        if(SavableSingleton<SaveData>.Instance.abilityLevelList[index] > maxLevel && maxLevel != 0)
+        if(SavableSingleton<SaveData>.Instance.abilityLevelList[index] >= maxLevel && maxLevel != 0)
         {
             levelUpButton.SetActive(false);
             levelText.text = "Lv.MAX";
@@ -156,7 +156,7 @@ public class ContentAbility : MonoBehaviour
         }
 
         levelUpButton.GetComponent<Button>().interactable = false;
-        if (SavableSingleton<SaveData>.Instance.abilityLevelList[index] > maxLevel && maxLevel != 0)
+        if (SavableSingleton<SaveData>.Instance.abilityLevelList[index] >= maxLevel && maxLevel != 0)
         {
             levelUpButton.SetActive(false);
             levelText.text = "Lv.MAX";

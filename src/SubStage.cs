@@ -68,7 +68,7 @@ public class SubStage : MonoBehaviour {
         for(int i=0;i<subEnemyList.Length;i++)
         {
             int randCount = Random.Range(0, 100);
-            if(randCount <= ItemMaster.Item21_SubEnemyChangeTreasureRate)
+            if(randCount < ItemMaster.Item21_SubEnemyChangeTreasureRate)
             {
                 subEnemyList[i].GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("SubEnemy/999");
                 subEnemyList[i].GetComponent<SubEnemy>().status.SubEnemyStatusInit(stageNum + i, true);
