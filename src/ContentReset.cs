@@ -17,7 +17,7 @@ public class ContentReset : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        consume = (System.Numerics.BigInteger)(SavableSingleton<SaveData>.Instance.resetAmount * SavableSingleton<SaveData>.Instance.resetAmount) * new System.Numerics.BigInteger("100000000") + new System.Numerics.BigInteger("100000000");
+        consume = SavableSingleton<SaveData>.Instance.resetAmount * SavableSingleton<SaveData>.Instance.resetAmount * new System.Numerics.BigInteger("100000000") + new System.Numerics.BigInteger("100000000");
         costText.text = DamageText.DamageTextChanger(consume);
     }
 

@@ -380,16 +380,12 @@ public class ContentUnit : MonoBehaviour {
 
     static public Vector3 MakeRandomPoint( Vector3 pos , float hani)
     {
-        Vector3 res = new Vector3( pos.x + UnityEngine.Random.Range(-hani , hani) , pos.y , pos.z );
-
-        return res;
+        return new Vector3( pos.x + UnityEngine.Random.Range(-hani , hani) , pos.y , pos.z );
     }
 
     public void PressTwieetButton()
     {
-        var kyougokuUrl = string.Empty;
-
-        kyougokuUrl = "https://play.google.com/store/apps/details?id=com.ralbevia.sekaisen";
+        var kyougokuUrl = "https://play.google.com/store/apps/details?id=com.ralbevia.sekaisen";
 
         string message = ( "インフレ系タップゲームの世界線勇者で遊んでます。現在の勇者のレベルは" + status.level +"\n" + kyougokuUrl + "\n #世界線勇者");
 

@@ -101,7 +101,6 @@ public class ItemContent : MonoBehaviour
 
         try
         {
-            var itemData = SavableSingleton<SaveData>.Instance.itemSaveDataList[indexNum];
             SavableSingleton<SaveData>.Instance.itemSaveDataList[indexNum].isGotBool = true;
 
             SavableSingleton<SaveData>.Instance.itemSaveDataList[indexNum].level++;

@@ -18,7 +18,7 @@ public class ItemObject1 : MonoBehaviour, ItemInterface
         int rate = (int)System.Math.Pow(level, 1.3) + 1;
         rate = rate * 10;
 
-        ItemMaster.Item1_SubUnitPowerRate = 100 + (int)rate;
+        ItemMaster.Item1_SubUnitPowerRate = 100 + rate;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

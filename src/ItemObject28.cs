@@ -18,10 +18,9 @@ public class ItemObject28 : MonoBehaviour, ItemInterface
     {
         ItemMaster.Item28_NoneResetGoldLevel = level;
 
-        int number = (int)System.Math.Pow(level, 1.6f);
-        BigInteger gold = new BigInteger(number);
+        BigInteger gold = new BigInteger((int)System.Math.Pow(level, 1.6f));
 
-        gold = (gold) * gold * gold + 8;
+        gold = gold * gold * gold + 8;
         SavableSingleton<SaveData>.Instance.takeOverGold = gold;
 
         string disc = string.Empty;

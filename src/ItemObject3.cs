@@ -19,7 +19,7 @@ public class ItemObject3 : MonoBehaviour, ItemInterface
         rate = rate * 10;
 
         // 100としても足される
-        ItemMaster.Item3_SubHPRate = 100 + (int)rate;
+        ItemMaster.Item3_SubHPRate = 100 + rate;
 
         string disc = string.Empty;
         if (Application.systemLanguage == SystemLanguage.English)

@@ -20,11 +20,7 @@ public class ReViewDialog : MonoBehaviour
 
     public void PressReViewButton()
     {
-        string url = string.Empty;
-
-        url = "https://play.google.com/store/apps/details?id=com.example.parallelhero";
-
-        Application.OpenURL(url);
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.parallelhero");
     }
 
     public void SelfClose()

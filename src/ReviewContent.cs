@@ -16,10 +16,6 @@ public class ReviewContent : MonoBehaviour
 
     public void OpenReviewPage()
     {
-        string url = string.Empty;
-
-        url = "https://play.google.com/store/apps/details?id=com.ralbevia.sekaisen";
-
-        Application.OpenURL(url);
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.ralbevia.sekaisen");
     }
 }

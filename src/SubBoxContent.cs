@@ -12,9 +12,8 @@ public class SubBoxContent : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector2 tmpTransform = transform.position;
         //子画面の主箱の位置の差
-        float differ = tmpTransform.y - pos.y;
+        float differ = transform.position.y - pos.y;
         subEffectObject.transform.position = new Vector2(subPos.x,subPos.y + differ);
         
 	}

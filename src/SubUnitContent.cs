@@ -148,11 +148,11 @@ public class SubUnitContent : ContentUnit {
         status.createInterval - (SavableSingleton<SaveData>.Instance.abilityLevelList[1] / 100.0f * status.createInterval);
         if (createInterval <= 0)
         {
-            intervalText.GetComponent<UnityEngine.UI.Text>().text = "MAX SPEED";
+            intervalText.text = "MAX SPEED";
         }
         else
         {
-            intervalText.GetComponent<UnityEngine.UI.Text>().text = createInterval.ToString("F1") + " sec";
+            intervalText.text = createInterval.ToString("F1") + " sec";
         }
     }
     public void CreateCheck(float timer)

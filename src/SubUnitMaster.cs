@@ -49,7 +49,6 @@ public class SubUnitMaster : MonoBehaviour {
         foreach (Transform tf in subUnitParent.transform)
         {
             subUnitContentList.Add(tf.gameObject.GetComponent<SubUnitContent>());
-            Status s = new Status();
             tf.gameObject.GetComponent<SubUnitContent>().CallInitOfParent();
         }
     }
