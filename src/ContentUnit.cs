@@ -32,10 +32,10 @@ public class ContentUnit : MonoBehaviour {
 
     public virtual void PressShowPlusText()
     {
-        var level = status.CheckLevelUpStatusMain(status.level);
+        var nextStatus = status.CheckLevelUpStatusMain(status.level);
 
-        plusHpText.text = "+ " + DamageText.DamageTextChanger(level[0] - status.hp);
-        plusAtkText.text = "+ " + DamageText.DamageTextChanger(level[1] - status.atk);
+        plusHpText.text = "+ " + DamageText.DamageTextChanger(nextStatus[0] - status.hp);
+        plusAtkText.text = "+ " + DamageText.DamageTextChanger(nextStatus[1] - status.atk);
 
         Invoke("ClosePlusText", 1.3f);
         plusHpText.gameObject.SetActive(true);
@@ -176,57 +176,57 @@ public class ContentUnit : MonoBehaviour {
                 int rate3 = ItemMaster.Item17_MainSuperCreateRate3;
                 int rate2 = rate3 + ItemMaster.Item16_MainSuperCreateRate2;
                 int rate1 = rate2 + ItemMaster.Item15_MainSuperCreateRate1;
-                int rate0 = UnityEngine.Random.Range(0, 10000);
+                int rand = UnityEngine.Random.Range(0, 10000);
 
-                GameObject hero1 = null;
+                GameObject newHero = null;
 
-                if (rate0 < 10000 && rate0 >= rate1)
+                if (rand < 10000 && rand >= rate1)
                 {
-                    hero1 = GameMaster.heroPool.GetInstance();
-                    if (hero1 != null)
+                    newHero = GameMaster.heroPool.GetInstance();
+                    if (newHero != null)
                     {
-                        hero1.GetComponent<Character>().InstanceStatusInit(status);
-                        hero1.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
-                        hero1.GetComponent<Character>().CharacterStageInit(100);
+                        newHero.GetComponent<Character>().InstanceStatusInit(status);
+                        newHero.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
+                        newHero.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
-                else if (rate0 <= rate1 && rate0 >= rate2)
+                else if (rand <= rate1 && rand >= rate2)
                 {
-                    hero1 = GameMaster.superHeroPool1.GetInstance();
-                    if (hero1 != null)
+                    newHero = GameMaster.superHeroPool1.GetInstance();
+                    if (newHero != null)
                     {
-                        hero1.GetComponent<Character>().InstanceStatusSpecialInit(status, ItemMaster.Item18_Super1_AbilityRate);
-                        hero1.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
-                        hero1.GetComponent<Character>().CharacterStageInit(100);
+                        newHero.GetComponent<Character>().InstanceStatusSpecialInit(status, ItemMaster.Item18_Super1_AbilityRate);
+                        newHero.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
+                        newHero.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
-                else if (rate0 <= rate2 && rate0 >= rate3)
+                else if (rand <= rate2 && rand >= rate3)
                 {
-                    hero1 = GameMaster.superHeroPool2.GetInstance();
-                    if (hero1 != null)
+                    newHero = GameMaster.superHeroPool2.GetInstance();
+                    if (newHero != null)
                     {
-                        hero1.GetComponent<Character>().InstanceStatusSpecialInit(status, ItemMaster.Item19_Super2_AbilityRate);
-                        hero1.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
-                        hero1.GetComponent<Character>().CharacterStageInit(100);
+                        newHero.GetComponent<Character>().InstanceStatusSpecialInit(status, ItemMaster.Item19_Super2_AbilityRate);
+                        newHero.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
+                        newHero.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
                 else
                 {
-                    hero1 = GameMaster.superHeroPool3.GetInstance();
-                    if (hero1 != null)
+                    newHero = GameMaster.superHeroPool3.GetInstance();
+                    if (newHero != null)
                     {
-                        hero1.GetComponent<Character>().InstanceStatusGODInit(status, ItemMaster.Item20_Super3_AbilityRate);
-                        hero1.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
-                        hero1.GetComponent<Character>().CharacterStageInit(100);
+                        newHero.GetComponent<Character>().InstanceStatusGODInit(status, ItemMaster.Item20_Super3_AbilityRate);
+                        newHero.transform.position = MakeRandomPoint(mainCreatePoint.position, 0.3f);
+                        newHero.GetComponent<Character>().CharacterStageInit(100);
                     }
                 }
 
                 if(!isSubed)
                 {
                     var createEffect = GameMaster.createPool.GetInstance();
-                    if (createEffect != null && hero1 != null)
+                    if (createEffect != null && newHero != null)
                     {
-                        createEffect.transform.position = hero1.transform.position;
+                        createEffect.transform.position = newHero.transform.position;
 
                         var renderer = createEffect.GetComponentInChildren<SpriteRenderer>();
                         renderer.sortingLayerName = "Main";
@@ -234,15 +234,15 @@ public class ContentUnit : MonoBehaviour {
                     }
                 }
 
-                if (hero1 != null)
+                if (newHero != null)
                 {
-                    hero1.GetComponent<Character>().isAlive = true;
+                    newHero.GetComponent<Character>().isAlive = true;
                 }
                 else
                 {
                     Header.heroCount--;
                 }
-                return hero1;
+                return newHero;
             }
             else
             {

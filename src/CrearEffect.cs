@@ -14,7 +14,7 @@ public class CrearEffect : MonoBehaviour {
 
     public void CallStageInit()
     {
-        FindObjectOfType<GameMaster>().SetNextSubStage1();
+        FindObjectOfType<GameMaster>().SetNextSubStage();
     }
 
     public void SelfClose()

@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour {
 
 	public void HpBarInit()
 	{
-		ChangeHpBar1();
+		ChangeHpBar();
 		hitGold = (status.cost * (100+ItemMaster.Item24_GetGoldRateUp_Boss)/10000000)*(100+ ItemMaster.Item25_GetGoldRateUp_Boss_Hit)/100 + 252;
 	}
 
@@ -130,7 +130,7 @@ public class Enemy : MonoBehaviour {
 			SaveData.Instance.bossNowHp = status.hp;
 		}
 
-		ChangeHpBar1();
+		ChangeHpBar();
 	}
 
 	public void ShowDamageText(BigInteger damage,Transform parentObject)
@@ -175,7 +175,7 @@ public class Enemy : MonoBehaviour {
 	}
 
 	//最大体力と現在の体力を使って体力に応じたバーの長さを調整
-	public void ChangeHpBar1()
+	public void ChangeHpBar()
 	{
 		if (status.hp > 0)
 		{	
@@ -234,7 +234,7 @@ public class Enemy : MonoBehaviour {
 		SaveData.Instance.selectTreasureImageList[2] = 0;
 		SaveData.Instance.selectTreasureImageList[3] = 0;
 		GameMaster.isSubStageCleared = true;
-		FindObjectOfType<GameMaster>().TestButtonPress();
+		FindObjectOfType<GameMaster>().ShowClearEffect();
 	}
 
 	void OnCollisionEnter2D(Collision2D col)

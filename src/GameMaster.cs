@@ -89,13 +89,13 @@ public class GameMaster : MonoBehaviour
         isMainPlaying = false;
     }
 
-    // ステージクリア演出(アニメーションからSetNextSubStage1が呼ばれる)
-    public void TestButtonPress()
+    // ステージクリア演出(アニメーションからSetNextSubStageが呼ばれる)
+    public void ShowClearEffect()
     {
         crearEffect.SetActive(true);
     }
 
-    public void SetNextSubStage1()
+    public void SetNextSubStage()
     {
         //メインステージの10番目より先には進まない
         if (SavableSingleton<SaveData>.Instance.nowSubStage < SavableSingleton<SaveData>.Instance.nowMainStage * 10)

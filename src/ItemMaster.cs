@@ -75,13 +75,13 @@ public class ItemMaster : MonoBehaviour {
     }
 
     public void CallGacyaItem() {
-        int num = UnityEngine.Random.Range(0, 100);
+        int rand = UnityEngine.Random.Range(0, 100);
         int itemNum = 0;
-        if (num > 40) {
+        if (rand > 40) {
             //当たり
             itemNum = UnityEngine.Random.Range(0, 10);
         }
-        else if (num <= 40 && num > 10) {
+        else if (rand <= 40 && rand > 10) {
             //ハズレ
             itemNum = UnityEngine.Random.Range(10, 20);
         }

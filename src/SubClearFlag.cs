@@ -21,7 +21,7 @@ public class SubClearFlag : MonoBehaviour {
                 SavableSingleton<SaveData>.Instance.selectTreasureImageList[2] = 0;
                 SavableSingleton<SaveData>.Instance.selectTreasureImageList[3] = 0;
                 GameMaster.isSubStageCleared = true;
-                FindObjectOfType<GameMaster>().TestButtonPress();
+                FindObjectOfType<GameMaster>().ShowClearEffect();
             }
         }
 

@@ -23,7 +23,7 @@ public class SubEnemy : Enemy {
 	
 	// Use this for initialization
 	void Start () {
-		ChangeHpBar1();
+		ChangeHpBar();
 	}
 
 	
@@ -83,7 +83,7 @@ public class SubEnemy : Enemy {
 			{
 				status.hp = status.maxHp;
 			}
-			ChangeHpBar1();
+			ChangeHpBar();
 		}
 	}
 
@@ -114,7 +114,7 @@ public class SubEnemy : Enemy {
 		{
 		}
 
-		ChangeHpBar1();
+		ChangeHpBar();
 	}
 
 	//初期化
@@ -124,7 +124,7 @@ public class SubEnemy : Enemy {
 		cTimeBool = false;
 		isDead = false;
 		status.hp = status.maxHp;
-		ChangeHpBar1();
+		ChangeHpBar();
 		transform.localScale = new Vector3(-unitScale_y,unitScale_y,unitScale_y);
 	}
 

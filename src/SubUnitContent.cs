@@ -51,9 +51,9 @@ public class SubUnitContent : ContentUnit {
     }
     public override void PressShowPlusText()
     {
-        BigInteger[] num = status.CheckLevelUpStatusSub(unitIndex, status.level);
-        plusHpText.text = "+ " + DamageText.DamageTextChanger((num[0] - status.hp));
-        plusAtkText.text = "+ " + DamageText.DamageTextChanger((num[1] - status.atk));
+        BigInteger[] nextStatus = status.CheckLevelUpStatusSub(unitIndex, status.level);
+        plusHpText.text = "+ " + DamageText.DamageTextChanger(nextStatus[0] - status.hp);
+        plusAtkText.text = "+ " + DamageText.DamageTextChanger(nextStatus[1] - status.atk);
         Invoke("ClosePlusText", 1.3f);
         plusHpText.gameObject.SetActive(true);
         plusAtkText.gameObject.SetActive(true);
