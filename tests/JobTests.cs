@@ -3,13 +3,13 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, played from the start's scenes.
+// One test for each thing the player does, played from the start's scenes.
 public class JobTests : GameTest
 {
     const string Y = "Footer/Hero/Yusha/", F0 = "Footer/Friends/Friend0/";
 
     [Fact]
-    public void J01_Prologue()
+    public void Prologue()
     {
         Start("Prologue");
         Wait(1);
@@ -35,7 +35,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_SummonHeroes()
+    public void SummonHeroes()
     {
         Save.heroMaxAmount = 1;
         Save.heroCreateAmount = 2;
@@ -59,7 +59,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_FightTheBoss()
+    public void FightTheBoss()
     {
         Save.nowHeroAtk = 20000;
         Save.nowHeroHp = 10000;
@@ -86,7 +86,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_LevelUpTheHero()
+    public void LevelUpTheHero()
     {
         Save.gold = 1000000;
         Start("Game");
@@ -121,7 +121,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_ShareTheLevel()
+    public void ShareTheLevel()
     {
         Save.heroLevel = 7;
         Start("Game");
@@ -131,7 +131,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_SubStage()
+    public void SubStage()
     {
         Save.nowHeroAtk = 1000;
         Save.nowHeroHp = 100;
@@ -156,7 +156,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_Friends()
+    public void Friends()
     {
         Save.gold = 1000;
         Start("Game");
@@ -190,7 +190,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_Abilities()
+    public void Abilities()
     {
         Save.gold = 1000;
         Save.abilityLevelList = new[] { 0, 20, 40, 50, 0, 0, 0, 0, 0, 0 };
@@ -210,7 +210,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_Skills()
+    public void Skills()
     {
         Save.gold = 30000;
         Start("Game");
@@ -234,7 +234,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_Treasures()
+    public void Treasures()
     {
         Save.nowHeroAtk = 40000;
         Save.selectTreasureImageList[0] = 3;
@@ -261,7 +261,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_Items()
+    public void Items()
     {
         const string I = "Footer/Other/Items/Item0/";
         Save.nowHeroAtk = 10;
@@ -283,7 +283,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_OrbShop()
+    public void OrbShop()
     {
         const string O = "Footer/Other/Orb";
         Save.ticket = 19;
@@ -311,7 +311,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_BuyOrbs()
+    public void BuyOrbs()
     {
         Start("Game");
         Tap("Footer/Other/Kakin/Buy0");
@@ -320,7 +320,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_Settings()
+    public void Settings()
     {
         Save.seBoolInt = 0;
         Start("Game");
@@ -345,7 +345,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_Retire()
+    public void Retire()
     {
         Save.resetAmount = 2;
         Save.gold = new BigInteger("499999999");
@@ -365,7 +365,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_Review()
+    public void Review()
     {
         Start("Game");
         Tap("Footer/Other/Review/Button");
@@ -373,7 +373,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_FooterAndHeader()
+    public void FooterAndHeader()
     {
         Save.ticket = 3;
         for (int i = 0; i < 5; i++)
@@ -397,7 +397,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_SaveAndLoad()
+    public void SaveAndLoad()
     {
         Save.gold = 100;
         Start("Game");
@@ -410,7 +410,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_Language()
+    public void Language()
     {
         System.Environment.SetEnvironmentVariable("LANGUAGE", "ja");
         Start("Game");
@@ -424,7 +424,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_AWorldIsLost()
+    public void AWorldIsLost()
     {
         Save.resetAmount = 2;
         Save.takeOverGold = 9;
